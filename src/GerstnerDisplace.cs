@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+[RequireComponent(typeof(WaterBase))]
+public class GerstnerDisplace : Displace 
+{
+}

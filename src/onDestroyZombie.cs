@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class onDestroyZombie : MonoBehaviour
+{
+    void OnDestroy () {
+    }
+}

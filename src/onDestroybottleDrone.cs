@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class onDestroybottleDrone : MonoBehaviour
+{
+	public bool not_fly;
+    void OnDestroy () {
+		if(!not_fly)
+		{
+       base.gameObject.transform.parent.GetComponent<DroneFunctionality>().On_Hit_Bottle();
+		}
+
+    }
+}
