@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class Gameplay_Script_Handler : MonoBehaviour
+{
+    public bool training_mode;
+    // One level object for each level number: levels[0] is level 1, levels[31] the challenge.
+    public GameObject[] levels;
+    public GameObject levelCompleteDailoug, levelFailDailoug;
+    bool levelEnded;
+
+    void Awake()
+    {
+        levels[PlayerPrefs.GetInt("Selected_level") - 1].SetActive(true);
+    }
+
+    public void level_complete_dailoug()
+    {
+        if (levelEnded)
+        {
+            return;
+        }
+        levelEnded = true;
+        levelCompleteDailoug.SetActive(true);
+        int unlockLevel = PlayerPrefs.GetInt("unlockLevel", 1);
+        if (PlayerPrefs.GetInt("Selected_level") == unlockLevel)
+        {
+            PlayerPrefs.SetInt("unlockLevel", unlockLevel + 1);
+        }
+    }
+
+    public void level_fail_dailoug()
+    {
+        if (levelEnded)
+        {
+            return;
+        }
+        levelEnded = true;
+        levelFailDailoug.SetActive(true);
+    }
+
+    public void level_complete_challenge()
+    {
+        if (levelEnded)
+        {
+            return;
+        }
+        levelEnded = true;
+        levelCompleteDailoug.SetActive(true);
+        if (GameConstants.Score > PlayerPrefs.GetInt("HighScore"))
+        {
+            PlayerPrefs.SetInt("HighScore", GameConstants.Score);
+        }
+    }
+
+    public void homeButton()
+    {
+        PlayerPrefs.SetString("Coming_From_GP", "Yes");
+        Application.LoadLevel(1);
+    }
+}
