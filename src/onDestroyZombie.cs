@@ -3,5 +3,6 @@ using UnityEngine;
 public class onDestroyZombie : MonoBehaviour
 {
     void OnDestroy () {
+        GameConstants.zombie_death = true;
     }
 }
