@@ -124,7 +124,7 @@ public class Menus_Script_Handler : MonoBehaviour {
         {
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                Back_to_mainScreen();
+                Back_to_ModeScreen();
             }
            
         }
