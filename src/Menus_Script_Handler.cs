@@ -176,7 +176,17 @@ public class Menus_Script_Handler : MonoBehaviour {
 
     public void handlerIAPItem(string id)
     {
-        
+        if (id == "removeads")
+        {
+            PlayerPrefs.SetInt("RemoveAds", 1);
+            RemoveAdsButton.SetActive(false);
+        }
+        else if (id == "unlockall")
+        {
+            PlayerPrefs.SetInt("unlockLevel", level.Length);
+            levelCheck();
+            unlockAllButton.SetActive(false);
+        }
     }
 
     public void playButton()
@@ -230,7 +240,7 @@ public class Menus_Script_Handler : MonoBehaviour {
 
     public void RestoreButtonClick()
     {
-       
+        Billing.Restore(gameObject);
     }
    
     public void level_selection_initaliztion()
@@ -363,20 +373,18 @@ public class Menus_Script_Handler : MonoBehaviour {
     public void unlockAllButtonPressed()
     {
         GameObject.Find("Button").GetComponent<AudioSource>().Play();
+        Billing.Purchase("unlockall", gameObject);
     }
 
 
     public void RemoveAdsButtonPressed()
     {
-
+        Billing.Purchase("removeads", gameObject);
     }
 
     public void PurchaseSuccessful(String Id)
     {
-        
-
-
-        
+        handlerIAPItem(Id);
     }
     public void PurchaseCanceled(String Id)
     {
