@@ -25,7 +25,7 @@ public class PlayerAttackCheck : MonoBehaviour {
 
 	public void ApplyDamage(Collider col)
 	{
-		
+		col.gameObject.SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
 	}
 	
 	void OnTriggerEnter (Collider col)

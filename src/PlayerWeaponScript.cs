@@ -43,6 +43,7 @@ public class PlayerWeaponScript : MonoBehaviour {
 			
 			if(enemyTags.Contains(hit.collider.tag))
 			{
+				hit.collider.gameObject.SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
 			}
 			else
 			{
