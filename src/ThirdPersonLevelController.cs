@@ -24,5 +24,6 @@ public class ThirdPersonLevelController : MonoBehaviour
 	
 	public void SwitchControls()
 	{
+		FPSComplete.SetActive(true);
 	}
 }
