@@ -13,16 +13,22 @@ public class Gameplay_Script_Handler : MonoBehaviour
         levels[PlayerPrefs.GetInt("Selected_level") - 1].SetActive(true);
     }
 
-    public void level_complete_dailoug()
+    // A level ends once: the first dialog shows, and later calls change nothing.
+    bool show_dailoug(GameObject dailoug)
     {
         if (levelEnded)
         {
-            return;
+            return false;
         }
         levelEnded = true;
-        levelCompleteDailoug.SetActive(true);
+        dailoug.SetActive(true);
+        return true;
+    }
+
+    public void level_complete_dailoug()
+    {
         int unlockLevel = PlayerPrefs.GetInt("unlockLevel", 1);
-        if (PlayerPrefs.GetInt("Selected_level") == unlockLevel)
+        if (show_dailoug(levelCompleteDailoug) && PlayerPrefs.GetInt("Selected_level") == unlockLevel)
         {
             PlayerPrefs.SetInt("unlockLevel", unlockLevel + 1);
         }
@@ -30,23 +36,12 @@ public class Gameplay_Script_Handler : MonoBehaviour
 
     public void level_fail_dailoug()
     {
-        if (levelEnded)
-        {
-            return;
-        }
-        levelEnded = true;
-        levelFailDailoug.SetActive(true);
+        show_dailoug(levelFailDailoug);
     }
 
     public void level_complete_challenge()
     {
-        if (levelEnded)
-        {
-            return;
-        }
-        levelEnded = true;
-        levelCompleteDailoug.SetActive(true);
-        if (GameConstants.Score > PlayerPrefs.GetInt("HighScore"))
+        if (show_dailoug(levelCompleteDailoug) && GameConstants.Score > PlayerPrefs.GetInt("HighScore"))
         {
             PlayerPrefs.SetInt("HighScore", GameConstants.Score);
         }
