@@ -6,7 +6,7 @@ public class Randomness : MonoBehaviour {
 	Vector3 RandomDirection;
 	void Start () {
         RandomDirection = new Vector3(Random.value, Random.value, Random.value);
-	GetComponent<Rigidbody>().AddExplosionForce(2000, RandomDirection, 10);
+	GetComponent<Rigidbody>().AddExplosionForce(2000, transform.position + RandomDirection, 10);
 	}
 	
 	// Update is called once per frame

@@ -17,8 +17,6 @@ public class TimeScript : MonoBehaviour
 	{
 		
        
-		val = 1f/TimerVal;
-		TimerText.text = TimerVal.ToString();
 		if(PlayerPrefs.GetInt("Selected_level")==4)
 		{
 			TimerVal = 100;							
@@ -27,6 +25,8 @@ public class TimeScript : MonoBehaviour
 		{
 			TimerVal = 20;													
 		}
+		val = 1f/TimerVal;
+		TimerText.text = TimerVal.ToString();
 		
     }
 

@@ -188,7 +188,7 @@ public class levelControllerScript : MonoBehaviour
 		
 		Time.timeScale = 0.1f;
 
-		yield return new WaitForSeconds(3);		
+		yield return new WaitForSecondsRealtime(3);		
 		
 		Time.timeScale = 1f;
 		if(total_Targets <= 0)
@@ -202,6 +202,7 @@ public class levelControllerScript : MonoBehaviour
 
 	IEnumerator waitfordeath() {
 		yield return new WaitForSeconds(3);		
+		if (total_Targets > 0)
 		GamePlayScript.GetComponent<Gameplay_Script_Handler>().level_fail_dailoug();
 
 

@@ -1,5 +1,5 @@
 // Stand-in for the engine's own part, which no script calls: the scenes of the build settings, loading one, the
-// player loop (each frame: Start for new scripts, Update, then the coroutines that are due) and the keyboard.
+// player loop (each frame: Start for new scripts, Update, then the coroutines that are due, on game or real time) and the keyboard.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,6 +16,7 @@ namespace UnityEngine
             internal MonoBehaviour owner;
             internal IEnumerator body;
             internal double due;
+            internal bool real;
             internal int frame;
         }
 
@@ -24,7 +25,7 @@ namespace UnityEngine
         static readonly Dictionary<object, Action> scenes = new();
         internal static HashSet<KeyCode> keys = new(), pressed = new();
         internal static object pending;
-        static double gameTime;
+        static double gameTime, realTime;
         static int frame;
 
         /// <summary>Registers a scene under its build index and name; build makes its objects.</summary>
@@ -51,6 +52,7 @@ namespace UnityEngine
         {
             if (pending != null) Load(pending);
             frame++;
+            realTime += FrameTime;
             gameTime += FrameTime * Time.timeScale;
             (keys, pressed) = (pressed, new HashSet<KeyCode>());
             var scripts = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
@@ -60,7 +62,7 @@ namespace UnityEngine
                 s.Call("Start");
             }
             foreach (var s in scripts) if (s.running && s.started) s.Call("Update");
-            foreach (var r in routines.ToList()) if (routines.Contains(r) && r.frame < frame && r.due <= gameTime) Resume(r);
+            foreach (var r in routines.ToList()) if (routines.Contains(r) && r.frame < frame && r.due <= (r.real ? realTime : gameTime)) Resume(r);
             if (pending != null) Load(pending);
         }
 
@@ -72,7 +74,13 @@ namespace UnityEngine
                 return;
             }
             r.frame = frame;
-            r.due = gameTime + (r.body.Current is WaitForSeconds wait ? wait.seconds : 0);
+            r.real = r.body.Current is WaitForSecondsRealtime;
+            r.due = r.body.Current switch
+            {
+                WaitForSeconds wait => gameTime + wait.seconds,
+                WaitForSecondsRealtime wait => realTime + wait.seconds,
+                _ => gameTime
+            };
         }
     }
 }

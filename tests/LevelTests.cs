@@ -26,7 +26,7 @@ public class LevelTests
         level.Hit_Bottle();
         level.Hit_Bottle();
         Assert.Equal("0", Game.Text("BottlesLeft"));
-        Engine.Run(34);
+        Engine.Run(4);
         Assert.True(Game.Shown("LevelComplete"));
         Game.Find<Gameplay_Script_Handler>("Gameplay").homeButton();
         Engine.Run(0.1f);
@@ -129,11 +129,11 @@ public class LevelTests
         Assert.Equal("0", Game.Text("BottlesLeft"));
         Assert.True(body.useGravity);
         Assert.True(Game.Find<TimeScript>("Gameplay").Stop);
+        Engine.Run(3);
+        Assert.True(Game.Shown("LevelComplete"));
         Engine.Run(7.1f);
         Assert.True(doll == null);
-        Engine.Run(30);
         Assert.Equal(1f, Time.timeScale);
-        Assert.True(Game.Shown("LevelComplete"));
     }
 
     [Fact]
@@ -156,6 +156,13 @@ public class LevelTests
         for (int shot = 0; shot < 8; shot++) level.Bullets_Left();
         Assert.Equal("0", Game.Text("BulletsLeft"));
         Game.ShowsAfter("LevelFailed", 3);
+        level = StartLevel(1);
+        for (int shot = 0; shot < 8; shot++) level.Bullets_Left();
+        Engine.Run(2.8f);
+        for (int bottle = 0; bottle < 3; bottle++) level.Hit_Bottle();
+        Engine.Run(4);
+        Assert.True(Game.Shown("LevelComplete"));
+        Assert.False(Game.Shown("LevelFailed"));
     }
 
     [Fact]

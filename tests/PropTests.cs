@@ -59,6 +59,7 @@ public class PropTests
         Rigidbody Body(string name) => Scenes.Add<Rigidbody>(name);
         var debris = Body("Debris");
         debris.gameObject.AddComponent<Randomness>();
+        debris.transform.position = new Vector3(50, 0, 0);
         var balloon = Body("Balloon");
         balloon.gameObject.AddComponent<reversegravity>();
         var drone = Body("TestDrone");
