@@ -137,11 +137,7 @@ static class Program
             var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) continue;
             if (words[0] == "wait") Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
-            else if (words[0] == "Escape")
-            {
-                Engine.Press(KeyCode.Escape);
-                Engine.Run(Engine.FrameTime);
-            }
+            else if (words[0] == "Escape") Engine.Press(KeyCode.Escape);
             else if (words[0] == "show") Show();
             else if (words.Length < 2 || GameObject.Find(words[0]) is not { } target) Console.WriteLine("no active object " + words[0]);
             else target.SendMessage(words[1], words.Length > 2 ? Argument(words[2]) : null);

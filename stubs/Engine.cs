@@ -23,7 +23,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new();
         internal static readonly List<Routine> routines = new();
         static readonly Dictionary<object, Action> scenes = new();
-        internal static HashSet<KeyCode> keys = new(), pressed = new();
+        internal static readonly HashSet<KeyCode> keys = new();
         internal static object pending;
         static double gameTime, realTime;
         static int frame;
@@ -45,8 +45,13 @@ namespace UnityEngine
             for (int n = (int)Math.Round(seconds / FrameTime); n > 0; n--) Frame();
         }
 
-        /// <summary>Holds the key down for the next frame.</summary>
-        public static void Press(KeyCode key) => pressed.Add(key);
+        /// <summary>Runs one frame with the key held down.</summary>
+        public static void Press(KeyCode key)
+        {
+            keys.Add(key);
+            Frame();
+            keys.Clear();
+        }
 
         static void Frame()
         {
@@ -54,7 +59,6 @@ namespace UnityEngine
             frame++;
             realTime += FrameTime;
             gameTime += FrameTime * Time.timeScale;
-            (keys, pressed) = (pressed, new HashSet<KeyCode>());
             var scripts = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
             foreach (var s in scripts.Where(s => s.running && !s.started).ToList())
             {

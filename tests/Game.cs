@@ -44,12 +44,6 @@ static class Game
         Xunit.Assert.True(Shown(name));
     }
 
-    public static void Escape()
-    {
-        Engine.Press(KeyCode.Escape);
-        Engine.Run(Engine.FrameTime);
-    }
-
     public static string Output(Action action)
     {
         var console = Console.Out;
