@@ -16,7 +16,6 @@ namespace UnityEngine
             internal MonoBehaviour owner;
             internal IEnumerator body;
             internal double due;
-            internal bool real;
             internal int frame;
         }
 
@@ -66,7 +65,7 @@ namespace UnityEngine
                 s.Call("Start");
             }
             foreach (var s in scripts) if (s.running && s.started) s.Call("Update");
-            foreach (var r in routines.ToList()) if (routines.Contains(r) && r.frame < frame && r.due <= (r.real ? realTime : gameTime)) Resume(r);
+            foreach (var r in routines.ToList()) if (routines.Contains(r) && r.frame < frame && r.due <= (r.body.Current is WaitForSecondsRealtime ? realTime : gameTime)) Resume(r);
             if (pending != null) Load(pending);
         }
 
@@ -78,7 +77,6 @@ namespace UnityEngine
                 return;
             }
             r.frame = frame;
-            r.real = r.body.Current is WaitForSecondsRealtime;
             r.due = r.body.Current switch
             {
                 WaitForSeconds wait => gameTime + wait.seconds,
