@@ -58,7 +58,7 @@ public class TimeScript : MonoBehaviour
             if (!Stop)
             {
                 
-                TimerText.text = ("" + string.Format("{0:00}:{1:00}", minutes, seconds)).ToString();
+                TimerText.text = string.Format("{0:00}:{1:00}", minutes, seconds);
             }
         }
         else
