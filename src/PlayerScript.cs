@@ -142,7 +142,7 @@ public class PlayerScript : MonoBehaviour {
 				gameManager.UIController.throwButton.SetActive(false);
 			}
 			
-			GameObject throwItem = Instantiate(throwItems[currentThrowItemIndex], throwItemSpawnPosition.position, Quaternion.identity)as GameObject;
+			GameObject throwItem = Instantiate(throwItems[currentThrowItemIndex], throwItemSpawnPosition.position, Quaternion.identity);
 			
 			throwItem.GetComponent<Rigidbody>().AddForce(new Vector3(0f,throwItemForceY,0f)+throwItemForceZ*Camera.main.transform.forward);
 			

@@ -49,7 +49,7 @@ public class PlayerWeaponScript : MonoBehaviour {
 			{
 				if(!hit.collider.isTrigger)
 				{
-					GameObject hitMarkObj = Instantiate(hitMark, hit.point+hit.normal*0.025f, Quaternion.FromToRotation(Vector3.up,hit.normal))as GameObject;
+					GameObject hitMarkObj = Instantiate(hitMark, hit.point+hit.normal*0.025f, Quaternion.FromToRotation(Vector3.up,hit.normal));
 					hitMarkObj.transform.parent = hit.collider.gameObject.transform;
 				}
 			}
