@@ -6,7 +6,7 @@ public class onDestroybottleDrone : MonoBehaviour
     void OnDestroy () {
 		if(!not_fly)
 		{
-       base.gameObject.transform.parent.GetComponent<DroneFunctionality>().On_Hit_Bottle();
+       gameObject.transform.parent.GetComponent<DroneFunctionality>().On_Hit_Bottle();
 		}
 
     }
